@@ -1,0 +1,70 @@
+namespace ManagedBridge.interop
+{
+	using global::System;
+	using global::System.Runtime.CompilerServices;
+	using global::System.Runtime.ExceptionServices;
+	using global::System.Runtime.InteropServices;
+
+	/// <summary>
+	/// Owns one native record and one marshal context.
+	/// </summary>
+	internal class BagelItemInfoHandle : context_node_base, IDisposable
+	{
+		private unsafe SiSBagelItemInfo* toPtr;
+
+		private readonly marshal_context context;
+
+		private void Destroy()
+		{
+			ReleaseNative();
+		}
+
+		private unsafe void ReleaseNative()
+		{
+			SiSBagelItemInfo* d;
+			SiSBagelItemInfo* ptr = toPtr;
+			SiSBagelItemInfo* ptr2 = ptr;
+			// Nulling toPtr afterwards makes repeat calls, such as the finalizer after Dispose, do
+			// nothing.
+			if (ptr2 != null)
+			{
+				d = ptr2;
+				// Must run before delete frees the record's memory.
+				Module1.kde(d);
+				Module1.delete(d);
+				toPtr = null;
+			}
+		}
+
+		~BagelItemInfoHandle()
+		{
+			Dispose(false);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					ReleaseNative();
+				}
+				finally
+				{
+					context.Dispose();
+				}
+			}
+			else
+			{
+				ReleaseNative();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}

@@ -1,0 +1,70 @@
+namespace ManagedBridge.interop
+{
+	using global::System;
+	using global::System.Runtime.CompilerServices;
+	using global::System.Runtime.ExceptionServices;
+	using global::System.Runtime.InteropServices;
+
+	/// <summary>
+	/// Owns one native record and one marshal context.
+	/// </summary>
+	internal class ElementSelectorInfoHandle : context_node_base, IDisposable
+	{
+		private unsafe SiSRestorationElementSelectorInfo* toPtr;
+
+		private readonly marshal_context context;
+
+		private void Destroy()
+		{
+			ReleaseNative();
+		}
+
+		private unsafe void ReleaseNative()
+		{
+			SiSRestorationElementSelectorInfo* d;
+			SiSRestorationElementSelectorInfo* ptr = toPtr;
+			SiSRestorationElementSelectorInfo* ptr2 = ptr;
+			// Nulling toPtr afterwards makes repeat calls do nothing.
+			if (ptr2 != null)
+			{
+				d = ptr2;
+				// Runs on the record before delete frees it. The reverse order would touch freed
+				// memory.
+				Module1.keg(d);
+				Module1.delete(d);
+				toPtr = null;
+			}
+		}
+
+		~ElementSelectorInfoHandle()
+		{
+			Dispose(false);
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		{
+			if (disposing)
+			{
+				try
+				{
+					ReleaseNative();
+				}
+				finally
+				{
+					context.Dispose();
+				}
+			}
+			else
+			{
+				ReleaseNative();
+			}
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			GC.SuppressFinalize(this);
+		}
+	}
+}
