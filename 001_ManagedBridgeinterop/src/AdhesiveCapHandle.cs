@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSAdhesiveCapInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe AdhesiveCapHandle(SiSAdhesiveCapInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSAdhesiveCapInfo* target = toPtr;
         if (target != null) {
@@ -18,6 +23,10 @@ namespace ManagedBridge.interop {
           // Later Dispose or finalizer calls see null and do nothing.
           toPtr = null;
         }
+      }
+
+      ~AdhesiveCapHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

@@ -11,6 +11,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSBlockShadeColorInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe BlockShadeColorHandle(SiSBlockShadeColorInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSBlockShadeColorInfo* target = toPtr;
         if (target != null) {
@@ -20,6 +25,10 @@ namespace ManagedBridge.interop {
           // A null pointer makes later Dispose or finalizer calls skip the release.
           toPtr = null;
         }
+      }
+
+      ~BlockShadeColorHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

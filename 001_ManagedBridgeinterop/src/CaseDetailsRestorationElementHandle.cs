@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSCaseDetailsRestorationElementInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe CaseDetailsRestorationElementHandle(SiSCaseDetailsRestorationElementInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSCaseDetailsRestorationElementInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // Nulling the pointer turns any later release into a no-op, avoiding a double free.
           toPtr = null;
         }
+      }
+
+      ~CaseDetailsRestorationElementHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

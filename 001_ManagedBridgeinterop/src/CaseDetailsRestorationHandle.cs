@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSCaseDetailsRestorationInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe CaseDetailsRestorationHandle(SiSCaseDetailsRestorationInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSCaseDetailsRestorationInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // A null pointer tells later Dispose or finalizer calls that nothing is left to free.
           toPtr = null;
         }
+      }
+
+      ~CaseDetailsRestorationHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSConfigPluginInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe ConfigPluginHandle(SiSConfigPluginInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSConfigPluginInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // After this, Dispose and the finalizer both see null and do nothing further.
           toPtr = null;
         }
+      }
+
+      ~ConfigPluginHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSDentineBlockInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe DentineBlockHandle(SiSDentineBlockInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSDentineBlockInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // Clearing the pointer keeps a repeated release from freeing the same memory twice.
           toPtr = null;
         }
+      }
+
+      ~DentineBlockHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

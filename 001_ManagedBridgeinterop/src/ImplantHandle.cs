@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSImplantInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe ImplantHandle(SiSImplantInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSImplantInfo* target = toPtr;
         if (target != null) {
@@ -18,6 +23,10 @@ namespace ManagedBridge.interop {
           // Cleared so later release attempts see null and skip the free.
           toPtr = null;
         }
+      }
+
+      ~ImplantHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

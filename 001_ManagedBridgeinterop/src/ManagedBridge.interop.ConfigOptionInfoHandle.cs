@@ -14,6 +14,12 @@ namespace ManagedBridge.interop
 
 		private readonly marshal_context context;
 
+		public unsafe ConfigOptionInfoHandle(SiSConfigOptionInfo* ptr)
+		{
+			toPtr = ptr;
+			context = new marshal_context();
+		}
+
 		private void Destroy()
 		{
 			ReleaseNative();

@@ -11,6 +11,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSModelAnalysisItemInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe ModelAnalysisItemHandle(SiSModelAnalysisItemInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSModelAnalysisItemInfo* target = toPtr;
         if (target != null) {
@@ -22,6 +27,10 @@ namespace ManagedBridge.interop {
           // free.
           toPtr = null;
         }
+      }
+
+      ~ModelAnalysisItemHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

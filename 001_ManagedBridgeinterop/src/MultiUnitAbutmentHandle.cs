@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSMultiUnitAbutmentInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe MultiUnitAbutmentHandle(SiSMultiUnitAbutmentInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSMultiUnitAbutmentInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // Nulling the pointer makes repeated Dispose calls harmless.
           toPtr = null;
         }
+      }
+
+      ~MultiUnitAbutmentHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

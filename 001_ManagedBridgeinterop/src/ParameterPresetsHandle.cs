@@ -11,6 +11,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSParameterPresetsInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe ParameterPresetsHandle(SiSParameterPresetsInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSParameterPresetsInfo* target = toPtr;
         if (target != null) {
@@ -20,6 +25,10 @@ namespace ManagedBridge.interop {
           // Makes any repeated call to ReleaseTarget skip the free.
           toPtr = null;
         }
+      }
+
+      ~ParameterPresetsHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSParameterSetDTOInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe ParameterSetDtoHandle(SiSParameterSetDTOInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSParameterSetDTOInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // Clearing the pointer keeps a later Dispose or finalizer from freeing it again.
           toPtr = null;
         }
+      }
+
+      ~ParameterSetDtoHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

@@ -11,6 +11,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSScanBodyOnePieceInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe ScanBodyOnePieceHandle(SiSScanBodyOnePieceInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSScanBodyOnePieceInfo* target = toPtr;
         if (target != null) {
@@ -20,6 +25,10 @@ namespace ManagedBridge.interop {
           // Cleared so a second Dispose or the finalizer does not free the record again.
           toPtr = null;
         }
+      }
+
+      ~ScanBodyOnePieceHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

@@ -11,6 +11,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSTiBaseConnectionInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe TiBaseConnectionHandle(SiSTiBaseConnectionInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSTiBaseConnectionInfo* target = toPtr;
         if (target != null) {
@@ -19,6 +24,10 @@ namespace ManagedBridge.interop {
           // Clearing the pointer prevents a second free on repeated dispose.
           toPtr = null;
         }
+      }
+
+      ~TiBaseConnectionHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]

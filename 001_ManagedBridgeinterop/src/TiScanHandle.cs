@@ -10,6 +10,11 @@ namespace ManagedBridge.interop {
       private unsafe SiSTiScanInfo* toPtr;
       private readonly marshal_context context;
 
+      public unsafe TiScanHandle(SiSTiScanInfo* target) {
+        toPtr = target;
+        context = new marshal_context();
+      }
+
       private unsafe void ReleaseTarget() {
         SiSTiScanInfo* target = toPtr;
         if (target != null) {
@@ -18,6 +23,10 @@ namespace ManagedBridge.interop {
           // Null marks the record as gone, so later calls skip the free.
           toPtr = null;
         }
+      }
+
+      ~TiScanHandle() {
+        Dispose(false);
       }
 
       [HandleProcessCorruptedStateExceptions]
