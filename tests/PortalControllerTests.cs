@@ -200,10 +200,10 @@ namespace ClientApps.Tests
         }
 
         [Fact]
-        public void StepMenuItemReachesTheStepMenuClient()
+        public async System.Threading.Tasks.Task StepMenuItemReachesTheStepMenuClient()
         {
             dynamic client = StartInLabClient(new SiCPortalController(ProductInfo));
-            SiCPortalStepMenuManager.DoOwnStepMenuItemFunction("Design").Wait();
+            await SiCPortalStepMenuManager.DoOwnStepMenuItemFunction("Design");
             Assert.Equal("Design", client.StepMenuItem);
         }
     }
