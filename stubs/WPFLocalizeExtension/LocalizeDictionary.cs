@@ -5,6 +5,7 @@
 namespace WPFLocalizeExtension.Engine
 {
     using System;
+    using System.Collections.Generic;
     using System.Collections.ObjectModel;
     using System.Collections.Specialized;
     using System.Globalization;
@@ -62,7 +63,7 @@ namespace WPFLocalizeExtension.Engine
                 MergeCultures(e.NewItems.Cast<CultureInfo>());
         }
 
-        private void MergeCultures(System.Collections.Generic.IEnumerable<CultureInfo> cultures)
+        private void MergeCultures(IEnumerable<CultureInfo> cultures)
         {
             foreach (var c in cultures.ToList())
                 if (!MergedAvailableCultures.Contains(c))
