@@ -2,6 +2,8 @@ namespace ClientApps.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Collections.ObjectModel;
+    using System.Collections.Specialized;
     using System.IO;
     using System.Linq;
     using System.Threading;
@@ -162,6 +164,23 @@ namespace ClientApps.Tests
                 var result = controller.Initialize(ControlData(SiCPortalControlData.SiEPortalClientModus.InLabAppLink), new SiCPortalEnvironmentData(), null);
                 Assert.Equal(SiEPortalControlMessage.PortalClientNotInstulized, result);
                 Assert.False(File.Exists(PluginPath));
+            });
+        }
+
+        [Fact]
+        public void RetryDropsTheClientWhoseInitializeFailed()
+        {
+            WithPluginRestored(() =>
+            {
+                var guiContainer = new ObservableCollection<object>();
+                NotifyCollectionChangedEventHandler failOnce = null;
+                failOnce = (sender, e) => { guiContainer.CollectionChanged -= failOnce; throw new InvalidOperationException(); };
+                guiContainer.CollectionChanged += failOnce;
+                var controller = new SiCPortalController(ProductInfo);
+                var result = controller.Initialize(ControlData(SiCPortalControlData.SiEPortalClientModus.InLabAppLink), new SiCPortalEnvironmentData(), guiContainer);
+                Assert.Equal(SiEPortalControlMessage.PortalClientNotInstulized, result);
+                controller.PassVisibilityToClient(SiEPortalVisibilityMode.RestorationListMinimized, SiEPortalClientType.InLabAppLink);
+                Assert.NotEqual(SiEPortalVisibilityMode.RestorationListMinimized, ((dynamic)guiContainer.Single()).VisibilityMode);
             });
         }
 

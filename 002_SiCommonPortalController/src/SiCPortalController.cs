@@ -161,8 +161,10 @@ namespace SiCommonPortalController
                 retVal == SiEPortalControlMessage.ErrorVersionNumberNotMatch ||
                 retVal == SiEPortalControlMessage.PortalClientNull)
             {
-                // The assembly reference is cleared before the file delete. The manager is then
-                // rebuilt on the retry and loads the assembly again.
+                // The assembly reference is cleared before the file delete, and an entry whose
+                // client did not finish Initialize is dropped. The manager is then rebuilt on the
+                // retry and loads the assembly again.
+                portalClientList.RemoveAll(c => c.ClientType == ConvertClientModeToType(controlData.m_infoConfigGui.m_ePortalClientModus) && c.ControlData == null);
                 if (AssemblyController != null)
                 {
                     AssemblyController.UsedAssembly = null;
@@ -528,10 +530,10 @@ namespace SiCommonPortalController
                 {
 
                     // Each client gets its own task, and the call blocks until all of them finish.
-                    // The result of SetEnvironmentDataAsync is not awaited, so WaitAll only covers
-                    // the start of each call. A fault in a task makes WaitAll throw an
-                    // AggregateException to the caller.
-                    taskList.Add(Task.Factory.StartNew(() => clientData.PortalClient.SetEnvironmentDataAsync(environmentData)));
+                    // The task of SetEnvironmentDataAsync is unwrapped, so WaitAll covers the whole
+                    // call. A fault in a task makes WaitAll throw an AggregateException to the
+                    // caller.
+                    taskList.Add(Task.Factory.StartNew(() => clientData.PortalClient.SetEnvironmentDataAsync(environmentData)).Unwrap());
 
                 }
             }
