@@ -143,12 +143,12 @@ namespace FenraNo.InputControls
             if (e.DataObject.GetDataPresent(typeof(string)))
             {
                 var paste = e.DataObject.GetData(typeof(string)).ToString();
-                // The paste is checked one character at a time. A pasted "," or "." goes through
-                // validateInputText and is judged by the parser alone, without the
-                // single-separator rule that applies to typing.
+                // The paste is checked one character at a time. A character that is no number by
+                // itself, such as a separator or a sign, passes when the whole paste parses as a
+                // number; the single-separator rule that applies to typing is not used here.
                 foreach (var c in paste)
                 {
-                    if (!validateInputText(c.ToString()))
+                    if (!validateInputText(c.ToString()) && !validateInputText(paste))
                     {
                         e.CancelCommand();
                         return;

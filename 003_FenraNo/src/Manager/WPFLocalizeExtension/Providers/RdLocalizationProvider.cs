@@ -108,18 +108,18 @@ namespace FenraNo.Manager.WPFLocalizeExtension.Providers
                     if (resourceDictionaryDict.ContainsKey(new KeyValuePair<string, CultureInfo>(uriString, culture)))
                         return resourceDictionaryDict[new KeyValuePair<string, CultureInfo>(uriString, culture)];
                     // UpgradeToWriterLock releases the reader lock for a moment. Another thread
-                    // can add the same key in that gap, and Dictionary.Add would then throw. The
-                    // outer catch swallows that and null is returned.
+                    // can add the same key in that gap, so the cache is looked up once more.
                     resourceDictionaryLock.UpgradeToWriterLock(int.MaxValue);
+                    if (resourceDictionaryDict.ContainsKey(new KeyValuePair<string, CultureInfo>(uriString, culture)))
+                        return resourceDictionaryDict[new KeyValuePair<string, CultureInfo>(uriString, culture)];
                     var uri = new Uri(uriString, UriKind.RelativeOrAbsolute);
                     ResourceDictionary d;
                     try
                     {
                         d = new ResourceDictionary {Source = uri};
                         resourceDictionaryDict.Add(new KeyValuePair<string, CultureInfo>(uriString, culture), d);
-                        // Each dictionary that loads successfully adds again every culture that
-                        // has satellite assemblies, so the same culture can appear more than once
-                        // in AvailableCultures.
+                        // Each dictionary that loads successfully adds the cultures with satellite
+                        // assemblies that AvailableCultures does not hold yet.
                         MergeAvailabileCultures(resourceAssembly);
                         return d;
                     }
@@ -128,8 +128,10 @@ namespace FenraNo.Manager.WPFLocalizeExtension.Providers
                         resourceDictionaryDict.Add(new KeyValuePair<string, CultureInfo>(uriString, culture), null);
                     }
                 }
-                catch (Exception )
+                catch (Exception)
                 {
+                    // The caller reports the error through ProviderError.
+                    throw;
                 }
             }
             finally
@@ -153,7 +155,7 @@ namespace FenraNo.Manager.WPFLocalizeExtension.Providers
                 return;
             var fromAppDomain = from c in CultureInfo.GetCultures(CultureTypes.AllCultures)
                 let locationOfDrop = Path.Combine(entryPoint, c.Name)
-                where File.Exists(Path.Combine(locationOfDrop, assemblyToLookFor))
+                where File.Exists(Path.Combine(locationOfDrop, assemblyToLookFor)) && !AvailableCultures.Contains(c)
                 select c;
             foreach (var c in fromAppDomain)
                 AvailableCultures.Add(c);
