@@ -1,8 +1,9 @@
 namespace ManagedBridge.interop
 {
-	// The other part of each partial handle in the ManagedBridge.interop.*.cs files: the constructor
-	// over the record it owns, and ReleaseNative, which gives the record back through Module1.delete
-	// once and clears toPtr, so that Dispose and the finalizer may both call it.
+	// The other part of each partial handle whose Dispose stands in a file of its own
+	// (BlockNativeHandle.cs, ...): the constructor over the record it owns, and ReleaseNative, which
+	// gives the record back through Module1.delete once and clears toPtr, so that Dispose and the
+	// finalizer may both call it.
 
 	internal partial class BlockNativeHandle
 	{
