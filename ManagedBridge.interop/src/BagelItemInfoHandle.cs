@@ -27,17 +27,14 @@ namespace ManagedBridge.interop
 
 		private unsafe void ReleaseNative()
 		{
-			SiSBagelItemInfo* d;
 			SiSBagelItemInfo* ptr = toPtr;
-			SiSBagelItemInfo* ptr2 = ptr;
 			// Nulling toPtr afterwards makes repeat calls, such as the finalizer after Dispose, do
 			// nothing.
-			if (ptr2 != null)
+			if (ptr != null)
 			{
-				d = ptr2;
 				// Must run before delete frees the record's memory.
-				Module1.kde(d);
-				Module1.delete(d);
+				Module1.kde(ptr);
+				Module1.delete(ptr);
 				toPtr = null;
 			}
 		}

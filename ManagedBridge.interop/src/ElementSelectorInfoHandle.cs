@@ -27,17 +27,14 @@ namespace ManagedBridge.interop
 
 		private unsafe void ReleaseNative()
 		{
-			SiSRestorationElementSelectorInfo* d;
 			SiSRestorationElementSelectorInfo* ptr = toPtr;
-			SiSRestorationElementSelectorInfo* ptr2 = ptr;
 			// Nulling toPtr afterwards makes repeat calls do nothing.
-			if (ptr2 != null)
+			if (ptr != null)
 			{
-				d = ptr2;
 				// Runs on the record before delete frees it. The reverse order would touch freed
 				// memory.
-				Module1.keg(d);
-				Module1.delete(d);
+				Module1.keg(ptr);
+				Module1.delete(ptr);
 				toPtr = null;
 			}
 		}

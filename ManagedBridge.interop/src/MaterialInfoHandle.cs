@@ -27,16 +27,13 @@ namespace ManagedBridge.interop
 
 		private unsafe void ReleaseNative()
 		{
-			SiSMaterial* d;
 			SiSMaterial* ptr = toPtr;
-			SiSMaterial* ptr2 = ptr;
 			// Nulling toPtr afterwards makes repeat calls do nothing.
-			if (ptr2 != null)
+			if (ptr != null)
 			{
-				d = ptr2;
 				// Must run before delete frees the record's memory.
-				Module1.hxz(d);
-				Module1.delete(d);
+				Module1.hxz(ptr);
+				Module1.delete(ptr);
 				toPtr = null;
 			}
 		}

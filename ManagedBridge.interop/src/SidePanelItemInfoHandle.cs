@@ -27,17 +27,14 @@ namespace ManagedBridge.interop
 
 		private unsafe void ReleaseNative()
 		{
-			SiSSidePanelItemInfo* d;
 			SiSSidePanelItemInfo* ptr = toPtr;
-			SiSSidePanelItemInfo* ptr2 = ptr;
 			// Nulling toPtr afterwards makes repeat calls, such as the finalizer after Dispose, do
 			// nothing.
-			if (ptr2 != null)
+			if (ptr != null)
 			{
-				d = ptr2;
 				// Must run before delete frees the record's memory.
-				Module1.kdq(d);
-				Module1.delete(d);
+				Module1.kdq(ptr);
+				Module1.delete(ptr);
 				toPtr = null;
 			}
 		}

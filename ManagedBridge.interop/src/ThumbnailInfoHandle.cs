@@ -27,17 +27,14 @@ namespace ManagedBridge.interop
 
 		private unsafe void ReleaseNative()
 		{
-			SiSThumbnailInfo* d;
 			SiSThumbnailInfo* ptr = toPtr;
-			SiSThumbnailInfo* ptr2 = ptr;
 			// Nulling toPtr afterwards makes repeat calls, such as the finalizer after Dispose, do
 			// nothing.
-			if (ptr2 != null)
+			if (ptr != null)
 			{
-				d = ptr2;
 				// Must run before delete frees the record's memory.
-				Module1.huu(d);
-				Module1.delete(d);
+				Module1.huu(ptr);
+				Module1.delete(ptr);
 				toPtr = null;
 			}
 		}

@@ -28,16 +28,13 @@ namespace ManagedBridge.interop
 		private unsafe void ReleaseNative()
 		{
 			SiSToolAidAdminItemInfo* ptr = toPtr;
-			SiSToolAidAdminItemInfo* ptr2 = ptr;
 			// Nulling toPtr afterwards makes repeat calls do nothing.
-			if (ptr2 != null)
+			if (ptr != null)
 			{
 				// hwp takes the item-info pointer type, so the record is cast to it. The delete
 				// below still frees it through its own admin type.
-				SiSToolAidItemInfo* pointer = (SiSToolAidItemInfo*)ptr2;
-				Module1.hwp(pointer);
-				SiSToolAidAdminItemInfo* ptr3 = ptr2;
-				Module1.delete(ptr3);
+				Module1.hwp((SiSToolAidItemInfo*)ptr);
+				Module1.delete(ptr);
 				toPtr = null;
 			}
 		}
