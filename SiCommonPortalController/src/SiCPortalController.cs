@@ -61,8 +61,7 @@ namespace SiCommonPortalController
                     SiCPortalRegistryHelper.basePath = "Software/EVVOVIK Dental Systems/CADCAM/InLab/Settings/";
                 }
 
-                bool isInDebugMode = false;
-                isInDebugMode = Debugger.IsAttached;
+                bool isInDebugMode = Debugger.IsAttached;
                 
                 // With a debugger attached, the date-time client is not started at all.
                 if (!isInDebugMode)
@@ -227,7 +226,7 @@ namespace SiCommonPortalController
                 {
                     SiCPortalLogger.Instance.Warn("unhandled exception occured");
                 }
-                SiCPortalLogger.Instance.EnterCall(String.Format("Start Initialize"));
+                SiCPortalLogger.Instance.EnterCall("Start Initialize");
                 try
                 {
                     SiCPortalClientData clientData = getOrCreatePortalClient(controlData);
@@ -268,7 +267,7 @@ namespace SiCommonPortalController
                 {
                     SiCPortalLogger.Instance.Error("Error unknown Initializing PortalClient Assemblies");
                     SiCPortalLogger.Instance.Error(ex);
-                    SiCPortalLogger.Instance.LeaveCall(String.Format("Start Initialize"));
+                    SiCPortalLogger.Instance.LeaveCall("Start Initialize");
                     controlMsg = SiEPortalControlMessage.PortalClientNotInstulized;
                 }
 
@@ -336,14 +335,14 @@ namespace SiCommonPortalController
 
                             if (null == portalClientInstance)
                             {
-                                OnLogError(string.Format("could not instanciate PortalClient"), null, GetType().ToString(), AssemblyController.ToString(), 0);
+                                OnLogError("could not instanciate PortalClient", null, GetType().ToString(), AssemblyController.ToString(), 0);
                                 return null;
                             }
 
                             // If the instance does not implement SiIPortalInterface, the "as" cast
                             // leaves PortalClient null. The entry is still added to the list, so
                             // later lookups for this type return it without a client.
-                            clientData.PortalClient = portalClientInstance as SiCommonPortalInterface.SiIPortalInterface;
+                            clientData.PortalClient = portalClientInstance as SiIPortalInterface;
 
                             // The entry goes into the list before the event handlers, type and id
                             // are set. An exception in AddEventHandlers therefore leaves a listed
@@ -360,7 +359,7 @@ namespace SiCommonPortalController
                         catch (Exception ex)
                         {
                             SiCPortalLogger.Instance.Warn(string.Format("Error unknown in Get PortalClient Assembly: {0}", ex));
-                            SiCPortalLogger.Instance.LeaveCall(string.Format("Start Initialize"));
+                            SiCPortalLogger.Instance.LeaveCall("Start Initialize");
                             return clientData;
                         }
 
@@ -379,20 +378,20 @@ namespace SiCommonPortalController
                     else if (loadStatus == SiCPortalAssemblyManager.LoadAssemblyStates.ErrorUnknown)
                     {
                         SiCPortalLogger.Instance.Error("Error unknown");
-                        SiCPortalLogger.Instance.LeaveCall(string.Format("Start Initialize"));
+                        SiCPortalLogger.Instance.LeaveCall("Start Initialize");
                         return clientData;
                     }
                     else if (loadStatus == SiCPortalAssemblyManager.LoadAssemblyStates.ErrorFileNotFound)
                     {
                         SiCPortalLogger.Instance.Error("Error File not found");
-                        SiCPortalLogger.Instance.LeaveCall(string.Format("Start Initialize"));
+                        SiCPortalLogger.Instance.LeaveCall("Start Initialize");
                         return clientData;
                     }
                     else
                     {
                         // any other error unexpected
                         SiCPortalLogger.Instance.Error("Error unknown");
-                        SiCPortalLogger.Instance.LeaveCall(string.Format("Start Initialize"));
+                        SiCPortalLogger.Instance.LeaveCall("Start Initialize");
                         return clientData;
                     }
 
@@ -420,7 +419,7 @@ namespace SiCommonPortalController
             {
                 SiCPortalLogger.Instance.Error("Error unknown");
                 SiCPortalLogger.Instance.Error(ex);
-                SiCPortalLogger.Instance.LeaveCall(string.Format("Start Initialize"));
+                SiCPortalLogger.Instance.LeaveCall("Start Initialize");
                 return clientData;
             }
         }
@@ -456,15 +455,14 @@ namespace SiCommonPortalController
                         {
                             try
                             {
-                                DirectoryInfo currentDir = new DirectoryInfo(directory);
-                                DateTime currentCreation = currentDir.CreationTime;
+                                DateTime currentCreation = directoryInfo.CreationTime;
                                 DateTime latestCreation = latestUpdateDirInfo.CreationTime;
                                 // On equal creation times the folder found later is deleted and
                                 // the earlier one stays the candidate.
                                 if (currentCreation > latestCreation)
                                 {
-                                    System.IO.Directory.Delete(latestUpdateDirInfo.FullName, true);
-                                    latestUpdateDirInfo = new DirectoryInfo(directory);
+                                    Directory.Delete(latestUpdateDirInfo.FullName, true);
+                                    latestUpdateDirInfo = directoryInfo;
                                 }
                                 else
                                 {
@@ -562,7 +560,7 @@ namespace SiCommonPortalController
         //-----------------------------------------------------------------------------------------------------------
 
         public event Action<SiEPortalReceiveOrderMessage, string, string, string> OnSendReceiveOrderMessageResponse;
-        public void DoSendReceiveOrderMessage(SiCommonPortalInterface.SiEPortalReceiveOrderMessage message, string portalClientId, string fileName, string orderNumber = null)
+        public void DoSendReceiveOrderMessage(SiEPortalReceiveOrderMessage message, string portalClientId, string fileName, string orderNumber = null)
         {
 
             SiCPortalLogger.Instance.EnterCall("Start to Core: ReceiveOrderMessage " + message.ToString() + " " + fileName);
@@ -589,7 +587,7 @@ namespace SiCommonPortalController
             }
         }
 
-        public void OnRequest3DModelVisibility(SiCommonPortalInterface.SiEPortalVisibilityMode visibility, string fileNameRestoration)
+        public void OnRequest3DModelVisibility(SiEPortalVisibilityMode visibility, string fileNameRestoration)
         {
             SiCPortalLogger.Instance.EnterCall("Start to Core: ReceiveOrderMessage Preview3DModel  " + fileNameRestoration);
 

@@ -19,7 +19,7 @@ namespace PortalHost
             LogManager.Setup().LoadConfiguration(builder => builder.ForLogger().FilterMinLevel(LogLevel.Info).WriteToConsole("  log: ${level} ${message}"));
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
 
-            Console.WriteLine("P1 start: the controller applies updates and asks the DateTime service");
+            Console.WriteLine("Start: the controller applies updates and asks the DateTime service");
             var productInfo = new SiCPortalControlData.SiSPortalComProductInfo { m_sProduct = "inLab", m_sVersion = "1.0" };
             SiIPortalController controller = new SiCPortalController(productInfo);
             Thread.Sleep(500);
@@ -27,7 +27,7 @@ namespace PortalHost
             controller.OnSendReceiveOrderMessageResponse += (message, clientId, fileName, orderNumber) =>
                 Console.WriteLine($"  host received {message} from {clientId}: file '{fileName}', order '{orderNumber}'");
 
-            Console.WriteLine("P2 Initialize an InLabAppLink client");
+            Console.WriteLine("Initialize an InLabAppLink client");
             var controlData = new SiCPortalControlData { m_sPortalClientId = "inlab-1" };
             controlData.m_infoProduct = productInfo;
             controlData.m_infoConfigGui.m_ePortalClientModus = SiCPortalControlData.SiEPortalClientModus.InLabAppLink;
@@ -37,25 +37,25 @@ namespace PortalHost
             dynamic client = guiContainer[0];
             Console.WriteLine($"  client initialized {client.InitializeCount} time(s); again: {controller.Initialize(controlData, new SiCPortalEnvironmentData(), guiContainer)}, initialized {client.InitializeCount} time(s)");
 
-            Console.WriteLine("P2 Initialize in NoGui mode sets the case status Designing");
+            Console.WriteLine("Initialize in NoGui mode sets the case status Designing");
             var noGuiData = new SiCPortalControlData { m_sPortalClientId = "designassist-1" };
             noGuiData.m_infoConfigGui.m_ePortalClientModus = SiCPortalControlData.SiEPortalClientModus.NoGui;
             Console.WriteLine($"  answer: {controller.Initialize(noGuiData, new SiCPortalEnvironmentData(), null)}; client case status: {client.CaseStatus}");
 
-            Console.WriteLine("P3 PassVisibilityToClient");
+            Console.WriteLine("PassVisibilityToClient");
             controller.PassVisibilityToClient(SiEPortalVisibilityMode.RestorationListMinimized, SiEPortalClientType.InLabAppLink);
             Console.WriteLine($"  client shows {client.VisibilityMode}");
 
-            Console.WriteLine("P4 PassEnvironmentDataToClient");
+            Console.WriteLine("PassEnvironmentDataToClient");
             var environmentData = new SiCPortalEnvironmentData();
             controller.PassEnvironmentDataToClient(environmentData);
             Console.WriteLine($"  client holds the new environment data: {ReferenceEquals(client.EnvironmentData, environmentData)}");
 
-            Console.WriteLine("P5 CaseStatusChanged");
+            Console.WriteLine("CaseStatusChanged");
             controller.CaseStatusChanged(SiEPortalCaseStatus.ShowOptions);
             Console.WriteLine($"  client case status: {client.CaseStatus}");
 
-            Console.WriteLine("P6 the client asks to open a case file and toggles the 3D preview twice");
+            Console.WriteLine("The client asks to open a case file and toggles the 3D preview twice");
             client.AskToOpenCaseFile("case.dcm", "4711");
             Console.WriteLine($"  client shows {client.VisibilityMode}");
             client.AskToToggle3DModel("crown.stl");
@@ -63,7 +63,7 @@ namespace PortalHost
             client.AskToToggle3DModel("crown.stl");
             Console.WriteLine($"  client shows {client.VisibilityMode}");
 
-            Console.WriteLine("P7 the step menu item reaches the step menu client");
+            Console.WriteLine("The step menu item reaches the step menu client");
             SiCPortalStepMenuManager.DoOwnStepMenuItemFunction("Design").Wait();
             Console.WriteLine($"  client received step menu item '{client.StepMenuItem}'");
 
