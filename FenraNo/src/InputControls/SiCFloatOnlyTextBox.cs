@@ -100,11 +100,9 @@ namespace FenraNo.InputControls
 
         protected override bool validateInputText(string inputText)
         {
-            bool result = false;
             float floatvalue;
             // Input is accepted only if the whole string parses under the current culture.
-            result = float.TryParse(inputText, NumberStyles.Any, CultureInfo.CurrentCulture, out floatvalue);
-            return result;
+            return float.TryParse(inputText, NumberStyles.Any, CultureInfo.CurrentCulture, out floatvalue);
         }
 
         /// <summary>
